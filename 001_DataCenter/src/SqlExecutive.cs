@@ -1,0 +1,145 @@
+using System;
+using System.Data.SQLite;
+using System.Data;
+
+namespace DataCenter
+{
+    /// <summary>
+    /// Every call opens its own connection and catches all exceptions, so failures show only
+    /// through the return value.
+    /// </summary>
+    public class SqlExecutive
+    {
+        /// <summary>
+        /// SQLite执行对应的查询
+        /// </summary>
+        public static DataSet ExeDataSet(string sSQL)
+        {
+            SQLiteConnection conn;
+            try
+            {
+                conn = new SQLiteConnection(Conn.WangExtractionConnStr);
+                if (conn.State == ConnectionState.Closed)
+                    conn.Open();
+                SQLiteDataAdapter cmd = new SQLiteDataAdapter(sSQL, conn);
+                DataSet ds = new DataSet();
+                cmd.Fill(ds);
+                cmd.Dispose();
+                conn.Close();
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                // Any error, whether opening or running the query, returns null; callers must
+                // check for null before reading Tables.
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// SQLite执行对应的插入、修改、删除
+        /// </summary>
+        public static bool ExeBool(string sSQL)
+        {
+            SQLiteConnection conn;
+            try
+            {
+                conn = new SQLiteConnection(Conn.WangExtractionConnStr);
+                if (conn.State == ConnectionState.Closed)
+                    conn.Open();
+                SQLiteCommand cmd = new SQLiteCommand(sSQL, conn);
+                int iRow = cmd.ExecuteNonQuery();
+                conn.Close();
+                cmd.Dispose();
+                // A zero row count also returns false, so an UPDATE or DELETE that matches no row
+                // reads the same as a failure.
+                if (iRow > 0)
+                    return true;
+                else
+                    return false;
+            }
+            catch (Exception ex)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// SQLite执行对应的插入、修改、删除
+        /// </summary>
+        public static bool ExeBool(string sSQL ,string connstr)
+        {
+            SQLiteConnection conn;
+            try
+            {
+                conn = new SQLiteConnection(connstr);
+                if (conn.State == ConnectionState.Closed)
+                    conn.Open();
+                SQLiteCommand cmd = new SQLiteCommand(sSQL, conn);
+                int iRow = cmd.ExecuteNonQuery();
+                conn.Close();
+                cmd.Dispose();
+                if (iRow > 0)
+                    return true;
+                else
+                    return false;
+            }
+            catch (Exception ex)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// SQLite执行对应的插入、修改、删除
+        /// </summary>
+        public static int ExeInt(string sSQL)
+        {
+            SQLiteConnection conn;
+            try
+            {
+                conn = new SQLiteConnection(Conn.WangExtractionConnStr);
+                if (conn.State == ConnectionState.Closed)
+                    conn.Open();
+                SQLiteCommand cmd = new SQLiteCommand(sSQL, conn);
+                int iRow = cmd.ExecuteNonQuery();
+                conn.Close();
+                cmd.Dispose();
+                return iRow;
+            }
+            catch (Exception ex)
+            {
+                // An error returns 0, which cannot be told apart from a statement that changed no
+                // rows.
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// SQLite执行对应的查询，返回单个值
+        /// </summary>
+        public static object ExeObject(string sSQL)
+        {
+            SQLiteConnection conn;
+            try
+            {
+                conn = new SQLiteConnection(Conn.WangExtractionConnStr);
+                if (conn.State == ConnectionState.Closed)
+                    conn.Open();
+                //利用命令
+                SQLiteCommand cmd = new SQLiteCommand(sSQL, conn);
+                //返回字段中的数据
+                object obj = cmd.ExecuteScalar();
+                //关闭命令和连接
+                conn.Close();
+                cmd.Dispose();
+                return obj;
+            }
+            catch (Exception ex)
+            {
+                // Null is returned both on error and when the query yields no row.
+                return null;
+            }
+        }
+    }
+}
