@@ -51,7 +51,7 @@ namespace DataCenter
         public static int AddDate(ClassLibrary.wanglists wl, int number, int actualnum)
         {
             string addField = "";
-            string wname = "";
+            string wname = ",";
             int num = 0;
             for (int i = 0; i < wl.wName.Length; i++)
             {
@@ -62,9 +62,9 @@ namespace DataCenter
                     {
                         if (!CheckData(wl.wName[i]))
                         {
-                            // wname keeps each "name," already queued, to catch repeats within
-                            // this batch.
-                            if (!wname.Contains(wl.wName[i]+","))
+                            // wname keeps ",name," for each name already queued, to catch repeats
+                            // within this batch.
+                            if (!wname.Contains("," + wl.wName[i] + ","))
                             {
                                 num++;
                                 wname += wl.wName[i] + ",";
