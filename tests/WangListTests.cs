@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using ClassLibrary;
@@ -56,6 +57,8 @@ namespace Tests
             Assert.Equal(new[] { "b", "c", "a" }, Names(WangList.GetData()));
             Assert.Equal(new[] { "c", "b", "a" }, Names(WangList.GetData("wlevel")));
             Assert.Equal(new[] { "c", "b" }, Names(WangList.GetData(2, "wlevel")));
+            // 查询出错时抛出数据库的异常
+            Assert.Throws<SQLiteException>(() => WangList.GetData("wrank"));
         }
 
         [Fact]

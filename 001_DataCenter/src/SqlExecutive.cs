@@ -5,8 +5,8 @@ using System.Data;
 namespace DataCenter
 {
     /// <summary>
-    /// Every call opens its own connection and catches all exceptions, so failures show only
-    /// through the return value.
+    /// Every call opens its own connection and closes it when it ends, failed or not. ExeDataSet
+    /// passes errors on to its caller; the other calls show failures only through the return value.
     /// </summary>
     public class SqlExecutive
     {
@@ -15,24 +15,25 @@ namespace DataCenter
         /// </summary>
         public static DataSet ExeDataSet(string sSQL)
         {
-            SQLiteConnection conn;
+            SQLiteConnection conn = null;
+            SQLiteDataAdapter cmd = null;
             try
             {
                 conn = new SQLiteConnection(Conn.WangExtractionConnStr);
                 if (conn.State == ConnectionState.Closed)
                     conn.Open();
-                SQLiteDataAdapter cmd = new SQLiteDataAdapter(sSQL, conn);
+                cmd = new SQLiteDataAdapter(sSQL, conn);
                 DataSet ds = new DataSet();
                 cmd.Fill(ds);
-                cmd.Dispose();
-                conn.Close();
                 return ds;
             }
-            catch (Exception ex)
+            finally
             {
-                // Any error, whether opening or running the query, returns null; callers must
-                // check for null before reading Tables.
-                return null;
+                // Any error, whether opening or running the query, goes on to the caller.
+                if (cmd != null)
+                    cmd.Dispose();
+                if (conn != null)
+                    conn.Close();
             }
         }
 
@@ -41,16 +42,15 @@ namespace DataCenter
         /// </summary>
         public static bool ExeBool(string sSQL)
         {
-            SQLiteConnection conn;
+            SQLiteConnection conn = null;
+            SQLiteCommand cmd = null;
             try
             {
                 conn = new SQLiteConnection(Conn.WangExtractionConnStr);
                 if (conn.State == ConnectionState.Closed)
                     conn.Open();
-                SQLiteCommand cmd = new SQLiteCommand(sSQL, conn);
+                cmd = new SQLiteCommand(sSQL, conn);
                 int iRow = cmd.ExecuteNonQuery();
-                conn.Close();
-                cmd.Dispose();
                 // A zero row count also returns false, so an UPDATE or DELETE that matches no row
                 // reads the same as a failure.
                 if (iRow > 0)
@@ -62,6 +62,13 @@ namespace DataCenter
             {
                 return false;
             }
+            finally
+            {
+                if (cmd != null)
+                    cmd.Dispose();
+                if (conn != null)
+                    conn.Close();
+            }
         }
 
         /// <summary>
@@ -69,16 +76,15 @@ namespace DataCenter
         /// </summary>
         public static bool ExeBool(string sSQL ,string connstr)
         {
-            SQLiteConnection conn;
+            SQLiteConnection conn = null;
+            SQLiteCommand cmd = null;
             try
             {
                 conn = new SQLiteConnection(connstr);
                 if (conn.State == ConnectionState.Closed)
                     conn.Open();
-                SQLiteCommand cmd = new SQLiteCommand(sSQL, conn);
+                cmd = new SQLiteCommand(sSQL, conn);
                 int iRow = cmd.ExecuteNonQuery();
-                conn.Close();
-                cmd.Dispose();
                 if (iRow > 0)
                     return true;
                 else
@@ -88,6 +94,13 @@ namespace DataCenter
             {
                 return false;
             }
+            finally
+            {
+                if (cmd != null)
+                    cmd.Dispose();
+                if (conn != null)
+                    conn.Close();
+            }
         }
 
         /// <summary>
@@ -95,16 +108,15 @@ namespace DataCenter
         /// </summary>
         public static int ExeInt(string sSQL)
         {
-            SQLiteConnection conn;
+            SQLiteConnection conn = null;
+            SQLiteCommand cmd = null;
             try
             {
                 conn = new SQLiteConnection(Conn.WangExtractionConnStr);
                 if (conn.State == ConnectionState.Closed)
                     conn.Open();
-                SQLiteCommand cmd = new SQLiteCommand(sSQL, conn);
+                cmd = new SQLiteCommand(sSQL, conn);
                 int iRow = cmd.ExecuteNonQuery();
-                conn.Close();
-                cmd.Dispose();
                 return iRow;
             }
             catch (Exception ex)
@@ -113,6 +125,13 @@ namespace DataCenter
                 // rows.
                 return 0;
             }
+            finally
+            {
+                if (cmd != null)
+                    cmd.Dispose();
+                if (conn != null)
+                    conn.Close();
+            }
         }
 
         /// <summary>
@@ -120,25 +139,31 @@ namespace DataCenter
         /// </summary>
         public static object ExeObject(string sSQL)
         {
-            SQLiteConnection conn;
+            SQLiteConnection conn = null;
+            SQLiteCommand cmd = null;
             try
             {
                 conn = new SQLiteConnection(Conn.WangExtractionConnStr);
                 if (conn.State == ConnectionState.Closed)
                     conn.Open();
                 //利用命令
-                SQLiteCommand cmd = new SQLiteCommand(sSQL, conn);
+                cmd = new SQLiteCommand(sSQL, conn);
                 //返回字段中的数据
                 object obj = cmd.ExecuteScalar();
-                //关闭命令和连接
-                conn.Close();
-                cmd.Dispose();
                 return obj;
             }
             catch (Exception ex)
             {
                 // Null is returned both on error and when the query yields no row.
                 return null;
+            }
+            finally
+            {
+                //关闭命令和连接
+                if (cmd != null)
+                    cmd.Dispose();
+                if (conn != null)
+                    conn.Close();
             }
         }
     }
