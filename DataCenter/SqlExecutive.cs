@@ -16,22 +16,22 @@ namespace DataCenter
         public static DataSet ExeDataSet(string sSQL)
         {
             SQLiteConnection conn = null;
-            SQLiteDataAdapter cmd = null;
+            SQLiteDataAdapter adapter = null;
             try
             {
                 conn = new SQLiteConnection(Conn.WangExtractionConnStr);
                 if (conn.State == ConnectionState.Closed)
                     conn.Open();
-                cmd = new SQLiteDataAdapter(sSQL, conn);
+                adapter = new SQLiteDataAdapter(sSQL, conn);
                 DataSet ds = new DataSet();
-                cmd.Fill(ds);
+                adapter.Fill(ds);
                 return ds;
             }
             finally
             {
                 // Any error, whether opening or running the query, goes on to the caller.
-                if (cmd != null)
-                    cmd.Dispose();
+                if (adapter != null)
+                    adapter.Dispose();
                 if (conn != null)
                     conn.Close();
             }

@@ -15,20 +15,20 @@ namespace DataCenter
         /// <summary>
         /// 获取全部数据并按指定列倒序排列
         /// </summary>
-        public static System.Data.DataTable GetData(string ordercolue)
+        public static System.Data.DataTable GetData(string ordercolumn)
         {
-            string sSQL = "SELECT * FROM  WangList order by " + ordercolue + " desc";
+            string sSQL = "SELECT * FROM  WangList order by " + ordercolumn + " desc";
             return SqlExecutive.ExeDataSet(sSQL).Tables[0];
         }
 
         /// <summary>
         /// 获取按指定列倒序排列的前若干条数据
         /// </summary>
-        public static System.Data.DataTable GetData(int topnum, string ordercolue)
+        public static System.Data.DataTable GetData(int topnum, string ordercolumn)
         {
             // Ties on the sort column fall back to ascending id, so the rows picked for the top
             // topnum stay stable.
-            string sSQL = "SELECT  * FROM  WangList order by " + ordercolue + " desc,id limit 0, " + topnum + "";
+            string sSQL = "SELECT  * FROM  WangList order by " + ordercolumn + " desc,id limit 0, " + topnum + "";
             return SqlExecutive.ExeDataSet(sSQL).Tables[0];
         }
 
@@ -100,9 +100,9 @@ namespace DataCenter
             {
                 if (!IsIdList(ids[i]))
                     continue;
-                string serchsql = string.Format("SELECT wname,wlink,wkeyword,wplatform,dialoguetime,createtime,wloc,wlevel,remarks FROM WangList WHERE ID={0}", ids[i]);
+                string searchsql = string.Format("SELECT wname,wlink,wkeyword,wplatform,dialoguetime,createtime,wloc,wlevel,remarks FROM WangList WHERE ID={0}", ids[i]);
                 // Rows[0] requires the ID to exist in this database.
-                System.Data.DataRow dtrow = SqlExecutive.ExeDataSet(serchsql).Tables[0].Rows[0];
+                System.Data.DataRow dtrow = SqlExecutive.ExeDataSet(searchsql).Tables[0].Rows[0];
 
                 string addField = "INSERT INTO WangList(wname,wlink,wkeyword,wplatform,dialoguetime,createtime,wloc,wlevel,remarks) ";
                 // Both dates are re-parsed into yyyy-MM-dd HH:mm:ss; an unparsable stored value
