@@ -58,7 +58,7 @@ namespace DataCenter
                 else
                     return false;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }
@@ -90,7 +90,7 @@ namespace DataCenter
                 else
                     return false;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }
@@ -116,10 +116,9 @@ namespace DataCenter
                 if (conn.State == ConnectionState.Closed)
                     conn.Open();
                 cmd = new SQLiteCommand(sSQL, conn);
-                int iRow = cmd.ExecuteNonQuery();
-                return iRow;
+                return cmd.ExecuteNonQuery();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // An error returns 0, which cannot be told apart from a statement that changed no
                 // rows.
@@ -149,10 +148,9 @@ namespace DataCenter
                 //利用命令
                 cmd = new SQLiteCommand(sSQL, conn);
                 //返回字段中的数据
-                object obj = cmd.ExecuteScalar();
-                return obj;
+                return cmd.ExecuteScalar();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Null is returned both on error and when the query yields no row.
                 return null;
