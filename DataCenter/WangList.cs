@@ -28,7 +28,7 @@ namespace DataCenter
         {
             // Ties on the sort column fall back to ascending id, so the rows picked for the top
             // topnum stay stable.
-            string sSQL = "SELECT  * FROM  WangList order by " + ordercolumn + " desc,id limit 0, " + topnum + "";
+            string sSQL = "SELECT  * FROM  WangList order by " + ordercolumn + " desc,id limit 0, " + topnum;
             return SqlExecutive.ExeDataSet(sSQL).Tables[0];
         }
 
@@ -55,7 +55,7 @@ namespace DataCenter
             int num = 0;
             for (int i = 0; i < wl.wName.Length; i++)
             {
-                if (wl.wName[i] != null && !string.IsNullOrEmpty(wl.wName[i]))
+                if (!string.IsNullOrEmpty(wl.wName[i]))
                 {
                     // The loop stops once the cap is reached.
                     if (number > actualnum + num)
@@ -70,11 +70,11 @@ namespace DataCenter
                                 wname += wl.wName[i] + ",";
                                 // All INSERTs build one batch that runs once, so the returned
                                 // count covers the whole batch.
-                                addField +=string.Format("INSERT INTO WangList(wname,wlink,wkeyword,wplatform,dialoguetime,createtime,wloc,wlevel) VALUES");
+                                addField += "INSERT INTO WangList(wname,wlink,wkeyword,wplatform,dialoguetime,createtime,wloc,wlevel) VALUES";
                                 // wKeyWord and wPlatform are shared by every row. wLink, wLoc and
                                 // wLevel are read by index and must be at least as long as wName.
                                 // dialoguetime starts at the minimum date.
-                                addField += string.Format("('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}');", SafeText(wl.wName[i]), SafeText(wl.wLink[i]), SafeText(wl.wKeyWord), SafeText(wl.wPlatform), DateTime.Parse("0001-01-01 00:00:00").ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), SafeText(wl.wLoc[i]), SafeText(wl.wLevel[i]));
+                                addField += string.Format("('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}');", SafeText(wl.wName[i]), SafeText(wl.wLink[i]), SafeText(wl.wKeyWord), SafeText(wl.wPlatform), DateTime.MinValue.ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), SafeText(wl.wLoc[i]), SafeText(wl.wLevel[i]));
                             }
                         }
                     }
@@ -121,10 +121,10 @@ namespace DataCenter
         /// </summary>
         public static bool DelDate()
         {
-            string addField = string.Format("DELETE FROM WangList;");
+            string addField = "DELETE FROM WangList;";
             // Clearing sqlite_sequence resets the AUTOINCREMENT counter, so new IDs start again
             // from 1.
-            addField += string.Format("DELETE FROM sqlite_sequence WHERE name = 'WangList';");
+            addField += "DELETE FROM sqlite_sequence WHERE name = 'WangList';";
             return SqlExecutive.ExeBool(addField);
         }
 
@@ -173,7 +173,7 @@ namespace DataCenter
             if (!IsIdList(id))
                 return false;
             // id may be a comma-separated list, which deletes every listed entry in one statement.
-            string addField = string.Format("DELETE FROM WangList WHERE ID in(" + id + ");");
+            string addField = "DELETE FROM WangList WHERE ID in(" + id + ");";
             return SqlExecutive.ExeBool(addField);
         }
 
